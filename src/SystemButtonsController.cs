@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class SystemButtonsController : MonoBehaviour {
+
+	// Update is called once per frame
+	void Update () {
+        // On the back key the app is sent to the background through the Android activity rather
+        // than quit; this relies on the Android Java bridge.
+        if (Input.GetKeyDown(KeyCode.Escape)) {
+            AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+            activity.Call<bool>("moveTaskToBack", true);
+        }
+    }
+}
