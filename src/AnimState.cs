@@ -1,0 +1,1 @@
+public enum AnimState { idle, push }

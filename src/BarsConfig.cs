@@ -1,0 +1,6 @@
+[System.Serializable]
+public class BarsConfig : ElementConfig
+{
+    public Direction closeDirection;
+    public bool opened;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ElementConfig
+{
+    public Vector2 pos;
+}

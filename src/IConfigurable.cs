@@ -1,0 +1,4 @@
+public interface IConfigurable
+{
+    ElementConfig GetConfig();
+}

@@ -1,0 +1,4 @@
+public interface IHighlighter
+{
+    void SetHighlight(bool highlighted);
+}

@@ -1,0 +1,8 @@
+[System.Serializable]
+public class WebConfig : ElementConfig
+{
+    /// <summary>
+    /// Index into the web's sprites.
+    /// </summary>
+    public int spriteIndex;
+}
