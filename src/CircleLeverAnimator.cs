@@ -23,9 +23,9 @@ public class CircleLeverAnimator : ElementAnimator {
     }
 
     public void setStateImmediate(int state, int stateCount) {
-        // Sets absolute rotation counterclockwise by state, e.g. state 1 of 4 gives 90, while
-        // animated steps turn the other way.
-        float rotationAngle = state * 360f / stateCount;
+        // Sets absolute rotation clockwise by state, as the animated steps turn, e.g. state 1 of 4
+        // gives -90 (read back as 270).
+        float rotationAngle = -state * 360f / stateCount;
         spriteTransform.eulerAngles = new Vector3(0, 0, rotationAngle);
     }
 
