@@ -88,12 +88,13 @@ public static class Program
             Engine.SetField(maskUpdater, "spriteMaskPairList", new List<SpriteMaskPair> { new SpriteMaskPair { sprite = spriteRenderer.sprite, mask = new Sprite { name = "player mask" } } });
 
             GameObject door = new GameObject("Door");
-            Engine.SetField(door.AddComponent<Door>(), "occupiesField", false);
+            Door doorScript = door.AddComponent<Door>();
+            Engine.SetField(doorScript, "occupiesField", false);
             door.AddComponent<ElementAnimator>();
             door.AddComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "DoorOpen", length = 0.5f } } };
             AudioObject creak = ScriptableObject.CreateInstance<AudioObject>();
             Engine.SetField(creak, "clip", new AudioClip { name = "door creak" });
-            Engine.SetField(door.GetComponent<Door>(), "doorCreekSound", creak);
+            Engine.SetField(doorScript, "doorCreekSound", creak);
             new GameObject("StartDoor").tag = "StartDoor";
             foreach (string parent in new[] { "Walls", "Fields", "Elements", "Spiders" })
             {

@@ -14,9 +14,9 @@ public class MapElement : MonoBehaviour
         set
         {
             mapPosition = value;
-            if (!LevelBuilder.isDuringLevelBuilding && LevelMap.OnElementMoved != null)
+            if (!LevelBuilder.isDuringLevelBuilding)
             {
-                LevelMap.OnElementMoved();
+                LevelMap.OnElementMoved?.Invoke();
             }
         }
     }

@@ -14,7 +14,6 @@ namespace UnityEngine
 
         private class Routine
         {
-            public MonoBehaviour owner;
             public IEnumerator body;
             public float resumeAt;
             public int frame;
@@ -143,9 +142,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+        internal static void StartCoroutine(IEnumerator body)
         {
-            Routine r = new Routine { owner = owner, body = body };
+            Routine r = new Routine { body = body };
             routines.Add(r);
             Step(r);
         }

@@ -24,7 +24,7 @@ namespace UnityEngine
         {
             var map = new Dictionary<object, object>();
             GameObject root = Engine.Clone(original is Component c ? c.gameObject : original as GameObject, null, map);
-            foreach (object copy in map.Values.ToList())
+            foreach (object copy in map.Values)
             {
                 if (copy is Component component && !(copy is Transform))
                 {
@@ -107,7 +107,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Component
     {
-        public void StartCoroutine(System.Collections.IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+        public void StartCoroutine(System.Collections.IEnumerator routine) { Engine.StartCoroutine(routine); }
     }
 
     public class Transform : Component
