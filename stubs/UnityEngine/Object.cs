@@ -61,13 +61,16 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (activeSelf && !value)
+            if (activeSelf == value)
+            {
+                return;
+            }
+            if (!value)
             {
                 Engine.Sleep(this);
             }
-            bool wasActive = activeSelf;
             activeSelf = value;
-            if (!wasActive && value)
+            if (value)
             {
                 Engine.Wake(this);
             }
