@@ -11,6 +11,7 @@ public class SpriteMaskUpdater : MonoBehaviour {
     private List<SpriteMaskPair> spriteMaskPairList;
     private Dictionary<Sprite, Sprite> spriteMaskDictionary;
     private Sprite lastSprite;
+    private bool lastFlipX;
 
     void Awake () {
         CreateDictionaryFromList();
@@ -18,15 +19,16 @@ public class SpriteMaskUpdater : MonoBehaviour {
 	}
 
 	void Update () {
-        if (lastSprite != spriteRenderer.sprite) {
+        if (lastSprite != spriteRenderer.sprite || lastFlipX != spriteRenderer.flipX) {
             UpdadeMask();
         }
 	}
 
     void UpdadeMask() {
-        // Sprites without a pair clear the mask.
-        spriteMask.sprite = spriteMaskDictionary.ContainsKey(spriteRenderer.sprite) ? spriteMaskDictionary[spriteRenderer.sprite] : null;
+        // Sprites without a pair, and no sprite, clear the mask.
+        spriteMask.sprite = spriteRenderer.sprite != null && spriteMaskDictionary.ContainsKey(spriteRenderer.sprite) ? spriteMaskDictionary[spriteRenderer.sprite] : null;
         lastSprite = spriteRenderer.sprite;
+        lastFlipX = spriteRenderer.flipX;
         // Flipping is mirrored by a 180 degree Y rotation, since a mask has no flipX.
         transform.rotation = spriteRenderer.flipX ? Quaternion.Euler(0, 180, 0) : Quaternion.Euler(0, 0, 0);
     }

@@ -35,6 +35,12 @@ public class ScriptTests
         Engine.Frame(Program.FrameTime);
         Assert.Equal("player mask", mask.sprite.name);
         Assert.Equal(180f, mask.transform.eulerAngles.y);
+        spriteRenderer.flipX = false;
+        Engine.Frame(Program.FrameTime);
+        Assert.Equal(0f, mask.transform.eulerAngles.y);
+        spriteRenderer.sprite = null;
+        Engine.Frame(Program.FrameTime);
+        Assert.Null(mask.sprite);
     }
 
     [Fact]
