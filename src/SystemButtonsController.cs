@@ -7,8 +7,10 @@ public class SystemButtonsController : MonoBehaviour {
         // On the back key the app is sent to the background through the Android activity rather
         // than quit; this relies on the Android Java bridge.
         if (Input.GetKeyDown(KeyCode.Escape)) {
-            AndroidJavaObject activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
-            activity.Call<bool>("moveTaskToBack", true);
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity")) {
+                activity.Call<bool>("moveTaskToBack", true);
+            }
         }
     }
 }

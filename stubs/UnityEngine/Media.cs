@@ -64,9 +64,11 @@ namespace UnityEngine
     /// Stands in for the phone's Java bridge: it reaches one activity, which logs every call and
     /// keeps it in calls.
     /// </summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public static readonly List<string> calls = new List<string>();
+
+        public void Dispose() { }
 
         public T Call<T>(string methodName, params object[] args)
         {
