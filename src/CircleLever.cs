@@ -37,22 +37,22 @@ public class CircleLever : MapElement, IConfigurable, IHighlighter
         List<Vector2> bars3Positions = new List<Vector2>();
         foreach (var bar in barsState0)
         {
-            bars0Positions.Add((Vector2)bar.transform.position);
+            bars0Positions.Add(bar.transform.position);
         }
         foreach (var bar in barsState1)
         {
-            bars1Positions.Add((Vector2)bar.transform.position);
+            bars1Positions.Add(bar.transform.position);
         }
         foreach (var bar in barsState2)
         {
-            bars2Positions.Add((Vector2)bar.transform.position);
+            bars2Positions.Add(bar.transform.position);
         }
         foreach (var bar in barsState3)
         {
-            bars3Positions.Add((Vector2)bar.transform.position);
+            bars3Positions.Add(bar.transform.position);
         }
         // All four lists are always exported, even those beyond statesCount.
-        return new CircleLeverConfig((Vector2)transform.position, statesCount, bars0Positions, bars1Positions, bars2Positions, bars3Positions);
+        return new CircleLeverConfig(transform.position, statesCount, bars0Positions, bars1Positions, bars2Positions, bars3Positions);
     }
 
     public override void Interact()

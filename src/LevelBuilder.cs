@@ -46,7 +46,7 @@ public class LevelBuilder : MonoBehaviour {
     /// null.
     /// </summary>
     private LevelConfig LoadLevel(int levelID) {
-        return (LevelConfig)Resources.Load<LevelConfig>(levelsPath + "Level" + levelID);
+        return Resources.Load<LevelConfig>(levelsPath + "Level" + levelID);
     }
 
     /// <summary>
