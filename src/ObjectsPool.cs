@@ -133,52 +133,42 @@ public class ObjectsPool : MonoBehaviour {
     }
     
     public Rock getRock() {
-        Rock r = Instantiate(rock);
-        return r;
+        return Instantiate(rock);
     }
     public Key getChest() {
-        Key c = Instantiate(chest);
-        return c;
+        return Instantiate(chest);
     }
 
 	public Lever getLever() {
-		Lever l = Instantiate(lever);
-		return l;
+		return Instantiate(lever);
 	}
 
 	public CircleLever getCircleLever() {
-		CircleLever cl = Instantiate(circleLever);
-		return cl;
+		return Instantiate(circleLever);
 	}
 
     public ButtonField getButtonField() {
-        ButtonField bf = Instantiate(buttonField);
-        return bf;
+        return Instantiate(buttonField);
     }
 
     public Bars getBars() {
-        Bars b = Instantiate(bars);
-        return b;
+        return Instantiate(bars);
     }
     
     public WaterField GetWaterField() {
-        WaterField wf = Instantiate(waterField);
-        return wf;
+        return Instantiate(waterField);
     }
     
     public EvilLaserSource GetEvilLaser() {
-        EvilLaserSource e = Instantiate(evilLaser);
-        return e;
+        return Instantiate(evilLaser);
     }
 
 	public Spider getSpider() {
-		Spider s = Instantiate(spider);
-		return s;
+		return Instantiate(spider);
 	}
 
     public CheckpointField getCheckpointField() {
-        CheckpointField cp = Instantiate(checkpointField);
-        return cp;
+        return Instantiate(checkpointField);
     }
 
     public Web GetWeb() {
