@@ -1,4 +1,3 @@
-using CommonEngine.Utils;
 using UnityEngine;
 
 /// <summary>
@@ -15,7 +14,7 @@ public class Bars : MapElement
     public void initState(bool opened)
     {
         this.opened = opened;
-        MonoBehaviourSingleton<LevelMap>.Instance.GetElement<Field>(MapPosition).ElemOnField = opened ? null : this;
+        LevelMap.Instance.GetElement<Field>(MapPosition).ElemOnField = opened ? null : this;
     }
 
     /// <summary>

@@ -1,6 +1,5 @@
 using CommonEngine;
 using CommonEngine.ScriptableObjects;
-using CommonEngine.Utils;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -67,14 +66,14 @@ public class CircleLever : MapElement, IConfigurable, IHighlighter
             // field, since toggling it would close it onto that occupant.
             foreach (var bar in currentBars)
             {
-                if (bar.Opened && MonoBehaviourSingleton<LevelMap>.Instance.GetElement<Field>(bar.MapPosition).IsOccupied())
+                if (bar.Opened && LevelMap.Instance.GetElement<Field>(bar.MapPosition).IsOccupied())
                 {
                     canSwitchBars = false;
                 }
             }
             foreach (var bar in nextBars)
             {
-                if (bar.Opened && MonoBehaviourSingleton<LevelMap>.Instance.GetElement<Field>(bar.MapPosition).IsOccupied())
+                if (bar.Opened && LevelMap.Instance.GetElement<Field>(bar.MapPosition).IsOccupied())
                 {
                     canSwitchBars = false;
                 }

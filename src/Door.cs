@@ -1,5 +1,4 @@
 using CommonEngine.ScriptableObjects;
-using CommonEngine.Utils;
 using System.Collections;
 using UnityEngine;
 
@@ -22,8 +21,8 @@ public class Door : MapElement
         if (CanInteract())
         {
             // Music is silenced before the creak so the sound effect stands alone.
-            MonoBehaviourSingleton<SoundManager>.Instance.SetMusicVolume(0f);
-            MonoBehaviourSingleton<SoundManager>.Instance.PlayFX(doorCreekSound, false, 0.5f);
+            SoundManager.Instance.SetMusicVolume(0f);
+            SoundManager.Instance.PlayFX(doorCreekSound, false, 0.5f);
             ElementAnimator elemAnimator = GetComponent<ElementAnimator>();
             elemAnimator.HandleDoorOpen();
             LevelMap.Player.Animator.SetState(AnimState.idle);
@@ -54,21 +53,21 @@ public class Door : MapElement
     {
         if ((MapPosition - LevelMap.Player.MapPosition).magnitude <= 1f)
         {
-            MonoBehaviourSingleton<SoundManager>.Instance.SetMusicVolume(MonoBehaviourSingleton<SoundManager>.Instance.DefaultMusicVolume * 0.25f);
+            SoundManager.Instance.SetMusicVolume(SoundManager.Instance.DefaultMusicVolume * 0.25f);
         }
         else if ((MapPosition - LevelMap.Player.MapPosition).magnitude <= 2f)
         {
-            MonoBehaviourSingleton<SoundManager>.Instance.SetMusicVolume(MonoBehaviourSingleton<SoundManager>.Instance.DefaultMusicVolume * 0.6f);
+            SoundManager.Instance.SetMusicVolume(SoundManager.Instance.DefaultMusicVolume * 0.6f);
         }
         else if ((MapPosition - LevelMap.Player.MapPosition).magnitude <= 3f)
         {
-            MonoBehaviourSingleton<SoundManager>.Instance.SetMusicVolume(MonoBehaviourSingleton<SoundManager>.Instance.DefaultMusicVolume);
+            SoundManager.Instance.SetMusicVolume(SoundManager.Instance.DefaultMusicVolume);
         }
     }
 
     IEnumerator DelayOnLevelComplete(float delay)
     {
         yield return new WaitForSeconds(delay);
-        MonoBehaviourSingleton<GameplayManager>.Instance.OnLevelComplete();
+        GameplayManager.Instance.OnLevelComplete();
     }
 }

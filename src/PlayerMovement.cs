@@ -1,4 +1,3 @@
-using CommonEngine.Utils;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,7 +10,7 @@ public class PlayerMovement : MonoBehaviour
     /// </summary>
     public void InitPathfinding()
     {
-        Field[,] map = MonoBehaviourSingleton<LevelMap>.Instance.Map;
+        Field[,] map = LevelMap.Instance.Map;
         nodes = new Node[map.GetLength(0), map.GetLength(1)];
         for (int x = 0; x < map.GetLength(0); x++)
         {
